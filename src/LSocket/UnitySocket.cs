@@ -182,7 +182,7 @@ namespace LSocket
 			for (i=0; i<stKey.Length; i++) {
 				iKeyValue += System.Convert.ToByte(stKey[i]);
 			}
-			byte[] chaOriginalBytes = new byte[stOriginal.Length / 2];
+			byte[] chaOriginalBytes = new byte[(stOriginal.Length - 2) / 2];
 
 			int result_count = 0;
 			try {
