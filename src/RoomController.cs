@@ -92,8 +92,8 @@ public class RoomController : MonoBehaviour
                 }
             }
 
-            // Any state other than WAIT is shown as FULL.
-            if ((int)roomInfo.State == (int)enRoomState.WAIT)
+            // Any state other than rsCanJoin is shown as FULL.
+            if ((int)roomInfo.State == (int)enRoomState.rsCanJoin)
             {
                 m_ButtonName.text = "ENTER";
             }
