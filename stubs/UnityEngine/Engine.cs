@@ -127,7 +127,7 @@ namespace UnityEngine
 
 		internal static T Construct<T>(GameObject owner) where T : Component => (T)Construct(typeof(T), owner);
 
-		static Component Construct(Type type, GameObject owner)
+		internal static Component Construct(Type type, GameObject owner)
 		{
 			GameObject previous = constructingFor;
 			constructingFor = owner;

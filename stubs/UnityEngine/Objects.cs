@@ -58,9 +58,11 @@ namespace UnityEngine
 			if (value) Engine.Activate(this);
 		}
 
-		public T AddComponent<T>() where T : Component
+		public T AddComponent<T>() where T : Component => (T)AddComponent(typeof(T));
+
+		public Component AddComponent(Type type)
 		{
-			T c = Engine.Construct<T>(this);
+			Component c = Engine.Construct(type, this);
 			components.Add(c);
 			Engine.Activate(this);
 			return c;
