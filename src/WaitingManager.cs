@@ -416,7 +416,7 @@ public class WaitingManager : MonoBehaviour {
 			if (nInstantiatedCount > 0){
 				for(int i = 0; i < m_QnaInstList.Length; i++)
 				{
-					Destroy(m_QnaInstList[i]);
+					Destroy(m_QnaInstList[i].gameObject);
 				}
 			}
 			

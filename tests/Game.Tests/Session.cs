@@ -104,6 +104,17 @@ public sealed class Session : IDisposable
 		return go.GetComponent<UILabel>()?.text ?? go.GetComponent<UIInput>()?.value ?? go.GetComponent<UISprite>()?.spriteName;
 	}
 
+	/// <summary>Does the actions, then returns the lobby's alert text and closes the alert.</summary>
+	public string LobbyAlert(params string[] actions)
+	{
+		Do(actions);
+		Settle();
+		string alert = Shown("m_AlertInst.m_label");
+		Do("click m_PopupInst HiddenPopupContainer");
+		Settle();
+		return alert;
+	}
+
 	public bool Active(string name) => Commands.Find(name).activeInHierarchy;
 
 	/// <summary>Runs frames until every popup tween and card or chip move has finished.</summary>
@@ -111,13 +122,23 @@ public sealed class Session : IDisposable
 		go.GetComponents<UITweener>().All(t => !t.enabled || !go.activeInHierarchy))
 		&& !GameManger.Instance.badukiInfo.IsNowDeal()));
 
-	/// <summary>Logs in as alice and waits for the lobby.</summary>
-	public void Login()
+	/// <summary>A session logged in as alice, in the lobby, with her info (money, safe 500) received.</summary>
+	public static Session InLobby(long money = 1500000)
+	{
+		var session = new Session();
+		session.Login();
+		session.Say($"LobbyInfo|alice|Alice|500|{money}|1|3|KB|123-45|Alice Kim|1234");
+		session.Sent("GetUserWinRate|alice|");
+		return session;
+	}
+
+	/// <summary>Logs in as alice, accepted with the given line, and waits for the lobby.</summary>
+	public void Login(string accepted = "LoginRet|0")
 	{
 		Do("type m_input_id alice", "type m_input_passwd secret", "click LoginManager BtnClick_Login");
 		Sent("LoginID|alice|secret|");
-		Say("LoginRet|0");
-		Sent("LoginActive|");
+		Say(accepted);
+		Assert.Equal("LoginActive||1||||||||", Sent("LoginActive"));
 		Say("LoginKey|12");
 		Assert.True(Engine.RunUntil(() => Engine.SceneName == "Scene_Waiting" && Commands.Find("m_ButtonName") != null));
 		Sent("GetLobbyUser|");
