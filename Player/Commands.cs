@@ -64,7 +64,10 @@ public static class Commands
 		else Console.WriteLine("cannot type into " + target.name);
 	}
 
-	/// <summary>Every active object that shows something, a line each: "NAME: text" or "NAME: [sprite]".</summary>
+	/// <summary>
+	/// Every active object that shows something, a line each: "NAME: text", "NAME: [sprite]", or for a
+	/// button without a sprite "NAME: (state)".
+	/// </summary>
 	public static IEnumerable<string> Look()
 	{
 		GameObject[] all = Engine.SceneObjects.ToArray();
@@ -86,6 +89,8 @@ public static class Commands
 		if (string.IsNullOrEmpty(text)) text = go.GetComponent<UIPopupList>()?.value;
 		if (!string.IsNullOrEmpty(text)) return text.Replace("\n", "\\n");
 		string sprite = go.GetComponent<UISprite>()?.spriteName;
-		return string.IsNullOrEmpty(sprite) ? null : "[" + sprite + "]";
+		if (!string.IsNullOrEmpty(sprite)) return "[" + sprite + "]";
+		UIButtonColor button = go.GetComponent<UIButtonColor>();
+		return button == null ? null : "(" + (button.enabled ? "" : "off, ") + button.state + ")";
 	}
 }

@@ -38,11 +38,7 @@ public static class Scenes
 		root.tag = "SubGameManager";
 		LoginManager login = root.AddComponent<LoginManager>();
 
-		LoginPopupController popup = Obj("m_PopupInst", null).AddComponent<LoginPopupController>();
-		popup.m_AlertInst = Popup<AlertController>("m_AlertInst", popup.gameObject);
-		popup.m_QuoteInst = Popup<QuoteController>("m_QuoteInst", popup.gameObject);
-		popup.m_MaskLayer = new[] { Obj("m_MaskLayer0", popup.gameObject, false) };
-		login.m_PopupInst = popup;
+		login.m_PopupInst = Popups<LoginPopupController>();
 
 		login.m_JoinBox = Obj("m_JoinBox", root);
 		Fill(login, login.m_JoinBox, "", "m_join_");
@@ -56,15 +52,7 @@ public static class Scenes
 		root.tag = "SubGameManager";
 		WaitingManager lobby = root.AddComponent<WaitingManager>();
 
-		WaitingPopupController popup = Obj("m_PopupInst", null).AddComponent<WaitingPopupController>();
-		popup.m_AlertInst = Popup<AlertController>("m_AlertInst", popup.gameObject);
-		popup.m_QuoteInst = Popup<QuoteController>("m_QuoteInst", popup.gameObject);
-		popup.m_QnaReadInst = Popup<QnaReadController>("m_QnaReadInst", popup.gameObject);
-		popup.m_QnaWriteInst = Popup<QnaWriteController>("m_QnaWriteInst", popup.gameObject);
-		popup.m_CreateRoomInst = Popup<CreateRoomController>("m_CreateRoomInst", popup.gameObject);
-		popup.m_EnterRoomInst = Popup<EnterRoomController>("m_EnterRoomInst", popup.gameObject);
-		popup.m_MaskLayer = new[] { Obj("m_MaskLayer0", popup.gameObject, false) };
-		lobby.m_PopupInst = popup;
+		lobby.m_PopupInst = Popups<WaitingPopupController>();
 
 		RoomListManager rooms = Obj("roomListManager", null).AddComponent<RoomListManager>();
 		GameObject roomRow = Engine.NewPrefab("RoomRow");
@@ -99,6 +87,7 @@ public static class Scenes
 		GameStateController state = Obj("m_StateCtrl", null).AddComponent<GameStateController>();
 		state.m_listChatString = new List<string>();
 		Fill(state, state.gameObject, "", "", ("m_smallTurn", 4));
+		Marks(state);
 		state.m_lblChatting.maxLineCount = 5;
 		table.m_StateCtrl = state;
 
@@ -125,6 +114,7 @@ public static class Scenes
 			seat.bettingMoney_all = Obj(prefix + "bettingMoney_all", seat.gameObject);
 			Fill(seat, seat.bettingMoney_all, prefix, "bet_");
 			Fill(seat, seat.gameObject, prefix, "", ("historyLabel", 3), ("bettingSprite", 8));
+			Marks(seat);
 			seat.moneyLabel_plus.gameObject.AddComponent<TweenAlpha>();
 			seat.emoticonSprite.AddComponent<TweenAlpha>();
 			seat.bet_box.gameObject.AddComponent<TweenColor>().to = Color.red;
@@ -157,7 +147,8 @@ public static class Scenes
 		anim.m_WinMark = new GameObject[API.MAX_ROOM_PLAYER];
 		for (int s = 0; s < API.MAX_ROOM_PLAYER; s++)
 		{
-			GameObject mark = anim.m_WinMark[s] = Obj("m_WinMark" + s, ag);
+			GameObject mark = anim.m_WinMark[s] = Obj("m_WinMark" + s, ag, false);
+			mark.AddComponent<UISprite>().spriteName = "winmark";
 			TweenPosition drop = mark.AddComponent<TweenPosition>();
 			drop.from = Vector3.up * 30;
 			drop.duration = 0.3f;
@@ -193,17 +184,26 @@ public static class Scenes
 		return box;
 	}
 
-	/// <summary>A hidden popup whose width tween ends in its PlayEnd_MessageBoxTween, with one widget to hide.</summary>
-	static T Popup<T>(string name, GameObject parent) where T : MonoBehaviour
+	/// <summary>
+	/// The popup controller with one mask layer and its popups (the fields holding a popup with a width
+	/// tween): each hidden, its tween ending in its PlayEnd_MessageBoxTween, with one widget to hide.
+	/// </summary>
+	static T Popups<T>() where T : MonoBehaviour
 	{
-		GameObject go = Obj(name, parent, false);
-		T popup = go.AddComponent<T>();
-		TweenWidth tween = Finish(go.AddComponent<TweenWidth>(), go, "PlayEnd_MessageBoxTween");
-		tween.duration = 0.2f;
-		typeof(T).GetField("m_tweenInst").SetValue(popup, tween);
-		typeof(T).GetField("m_hiddenWidgets").SetValue(popup, new[] { Obj(name + ".m_hiddenWidgets0", go) });
-		Fill(popup, go, name + ".");
-		return popup;
+		T controller = Obj("m_PopupInst", null).AddComponent<T>();
+		typeof(T).GetField("m_MaskLayer").SetValue(controller, new[] { Obj("m_MaskLayer0", controller.gameObject, false) });
+		foreach (FieldInfo f in typeof(T).GetFields().Where(f => f.FieldType.GetField("m_tweenInst") != null))
+		{
+			GameObject go = Obj(f.Name, controller.gameObject, false);
+			Component popup = go.AddComponent(f.FieldType);
+			TweenWidth tween = Finish(go.AddComponent<TweenWidth>(), go, "PlayEnd_MessageBoxTween");
+			tween.duration = 0.2f;
+			f.FieldType.GetField("m_tweenInst").SetValue(popup, tween);
+			f.FieldType.GetField("m_hiddenWidgets").SetValue(popup, new[] { Obj(f.Name + ".m_hiddenWidgets0", go) });
+			Fill(popup, go, f.Name + ".");
+			f.SetValue(controller, popup);
+		}
+		return controller;
 	}
 
 	/// <summary>A chip group: 13 stacks, one per chip class, each stacking copies of a chip prefab.</summary>
@@ -263,6 +263,21 @@ public static class Scenes
 			for (int i = 0; i < size; i++) array.SetValue(Part(type, prefix + f.Name + i, parent), i);
 			if (size > 0) f.SetValue(owner, array);
 		}
+	}
+
+	/// <summary>
+	/// The component's marks (its object fields) start hidden, and a blank sprite of theirs is named
+	/// after its field, so that a shown mark can be seen.
+	/// </summary>
+	static void Marks(Component owner)
+	{
+		foreach (FieldInfo f in owner.GetType().GetFields(BindingFlags.Instance | BindingFlags.Public))
+			foreach (GameObject go in (f.GetValue(owner) as GameObject[]) ?? new[] { f.GetValue(owner) as GameObject })
+			{
+				if (go == null) continue;
+				go.SetActive(false);
+				if (go.GetComponent<UISprite>() is UISprite sprite && sprite.spriteName == "") sprite.spriteName = go.name.Substring(go.name.IndexOf('.') + 1);
+			}
 	}
 
 	static object Part(Type type, string name, GameObject parent)

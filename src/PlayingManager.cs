@@ -208,10 +208,12 @@ public class PlayingManager : MonoBehaviour
 
   private void AppendMyGameHistory(int nWinFlag, string strCardString, long i64Money)
   {
+    m_StateCtrl.m_lblHistory.text += (nWinFlag > 0 ? "승" : "패") + " " + strCardString + " " + API.IntToHanPayStr(i64Money) + API.WON + "\n";
   }
 
   private void AppendResultChat(string stColor, string strChatMsg)
   {
+    AppendChat(stColor, strChatMsg);
   }
   
   /// <summary>
@@ -801,7 +803,7 @@ public class PlayingManager : MonoBehaviour
   }
   /// <summary>
   /// Sets a seat's money and shows the change. BaseMoney is that seat's last bet, and the change is
-  /// divided by it. If the seat has no bet recorded (0), the long division throws.
+  /// divided by it. If the seat has no bet recorded (0), the change shows without a multiple.
   /// </summary>
   public void BadukiMoney(string stFullCommand)
   {
@@ -827,7 +829,7 @@ public class PlayingManager : MonoBehaviour
         m_Players[nPlayerIndex].moneyLabel_plus.color = Color.green;
         // Shows a multiple once the gain is at least twice the bet. For example, a gain of 1500 on
         // a 500 bet shows "+1500x3".
-        if((int)(change_money / BaseMoney) >= 2)
+        if(BaseMoney != 0 && (int)(change_money / BaseMoney) >= 2)
         {
           m_Players[nPlayerIndex].moneyLabel_plus.text = "+" + change_money.ToString() + "x" + ((int)(change_money / BaseMoney)).ToString();
         }
@@ -842,7 +844,7 @@ public class PlayingManager : MonoBehaviour
         // bet amount is shown.
         change_money = money1 - clGame.PLAYER[nPlayerIndex].Money;
         m_Players[nPlayerIndex].moneyLabel_plus.color = Color.red;
-        if((int)(change_money / BaseMoney) >= 2)
+        if(BaseMoney != 0 && (int)(change_money / BaseMoney) >= 2)
         {
           m_Players[nPlayerIndex].moneyLabel_plus.text = BaseMoney.ToString() + "x" + ((int)(change_money / BaseMoney)).ToString();
         }

@@ -81,9 +81,14 @@ namespace UnityEngine
 
 		public static GameObject FindWithTag(string tag) => Engine.SceneObjects.FirstOrDefault(go => go.tag == tag && go.activeInHierarchy);
 
-		/// <summary>Calls the named method on every MonoBehaviour of this object.</summary>
+		/// <summary>Calls the named method on every MonoBehaviour of this object; an inactive object gets no message.</summary>
 		public void SendMessage(string methodName, object value = null)
 		{
+			if (!activeInHierarchy)
+			{
+				Debug.Log($"Error: SendMessage {methodName}: {name} is inactive and gets no message");
+				return;
+			}
 			bool received = false;
 			foreach (MonoBehaviour mb in components.OfType<MonoBehaviour>().ToArray())
 				received |= Engine.Call(mb, methodName, value, true);

@@ -32,10 +32,12 @@ public sealed class Session : IDisposable
 	static readonly Console console = new Console();
 	public readonly GameServer Server = new GameServer(0);
 	readonly List<string> sent = new List<string>();
+	readonly int firstLine;
 
 	public Session()
 	{
 		System.Console.SetOut(console);
+		lock (console.Lines) firstLine = console.Lines.Count;
 		Engine.Reset();
 		Program.Boot(new[] { "127.0.0.1", Server.Port.ToString() });
 		Engine.Frame();
@@ -91,9 +93,10 @@ public sealed class Session : IDisposable
 		return found;
 	}
 
+	/// <summary>How many times this session's program has written the line.</summary>
 	public int Logged(string line)
 	{
-		lock (console.Lines) return console.Lines.Count(l => l == line);
+		lock (console.Lines) return console.Lines.Skip(firstLine).Count(l => l == line);
 	}
 
 	/// <summary>What the named object shows: a label's text, an input's value or a sprite's name.</summary>
