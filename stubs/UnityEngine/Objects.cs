@@ -45,10 +45,9 @@ namespace UnityEngine
 			Engine.Register(this);
 		}
 
-		public bool activeSelf => activeSelfFlag;
 		public bool activeInHierarchy => activeSelfFlag && (transform.parent == null || transform.parent.gameObject.activeInHierarchy);
 		/// <summary>A prefab (template) and everything under it is in no scene.</summary>
-		public bool isTemplate => transform.root.gameObject.template;
+		internal bool isTemplate => transform.root.gameObject.template;
 		public AudioSource audio => GetComponent<AudioSource>();
 
 		public void SetActive(bool value)
@@ -173,7 +172,6 @@ namespace UnityEngine
 
 		public void Invoke(string methodName, float time) => Engine.AddTimer(this, methodName, time, -1f);
 		public void InvokeRepeating(string methodName, float time, float repeatRate) => Engine.AddTimer(this, methodName, time, repeatRate);
-		public void CancelInvoke() => Engine.CancelTimers(this, null);
 		public void CancelInvoke(string methodName) => Engine.CancelTimers(this, methodName);
 	}
 }

@@ -290,7 +290,7 @@ public class TableTests
 			}
 			pot.EstimateChips(12345);
 			Transform stack = pot.m_ChipUnitInst[0].transform;
-			Assert.Equal(3, Enumerable.Range(0, stack.childCount).Count(i => stack.GetChild(i).gameObject.activeSelf));
+			Assert.Equal(3, Enumerable.Range(0, stack.childCount).Count(i => stack.GetChild(i).gameObject.activeInHierarchy));
 		}
 	}
 
