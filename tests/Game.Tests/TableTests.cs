@@ -149,7 +149,7 @@ public class TableTests
 			Assert.Equal(160000, Game.PLAYER[2].Money);
 
 			s.Say("BadukiClear");
-			Assert.False(Enumerable.Range(0, 32).Any(k => s.Active("Card" + k)));
+			Assert.All(AnimationManager.Instance.m_Card, card => Assert.False(card.activeInHierarchy));
 			Assert.False(s.Active("Seat0.winnerSprite"));
 			Assert.Equal("0원", s.Shown("m_lblTotalMoney"));
 		}
