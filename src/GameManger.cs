@@ -39,7 +39,8 @@ public class GameManger : MonoBehaviour {
 	void Update () {
 		if( socket != null ) {
 			if( socket.queueMsgParsed.Count > 0 ) {
-				string msg = socket.queueMsgParsed.Dequeue();
+				string msg;
+				lock (socket.queueMsgParsed) msg = socket.queueMsgParsed.Dequeue();
 				Execute(msg);
 			}
 		}	

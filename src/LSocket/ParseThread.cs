@@ -20,7 +20,8 @@ namespace LSocket
 				Thread.Sleep(10);
 				try {
 					while( socket.queueMsgReceived.Count > 0 ) {
-						string msg = socket.queueMsgReceived.Dequeue();
+						string msg;
+						lock (socket.queueMsgReceived) msg = socket.queueMsgReceived.Dequeue();
 						ELS_READ_BUFFER = ELS_READ_BUFFER + msg;
 						if( ELS_READ_BUFFER[ELS_READ_BUFFER.Length - 1] == '\n' ) {
 							ELS_READ_BUFFER = socket.Process(ELS_READ_BUFFER);

@@ -23,11 +23,18 @@ namespace LSocket
 					
 					if (bytesReceived > 0) {
 						string msg = Encoding.ASCII.GetString(bytes, 0, bytesReceived);
-						socket.queueMsgReceived.Enqueue(msg);
+						lock (socket.queueMsgReceived) socket.queueMsgReceived.Enqueue(msg);
+					} else {
+						// The server closed the connection: receiving ends, and the socket records it.
+						socket.nLastError = -20;
+						break;
 					}
 		        }
 				catch (Exception ex) {
 					MonoBehaviour.print(ex.ToString());
+					// A failed receive ends receiving too; an abort is Close's, which needs no record.
+					if (!(ex is ThreadAbortException)) socket.nLastError = -20;
+					break;
 				}
 			}
 		}

@@ -105,7 +105,7 @@ namespace LSocket
 					continue;
 				}
 
-				queueMsgParsed.Enqueue(stSubPacket);
+				lock (queueMsgParsed) queueMsgParsed.Enqueue(stSubPacket);
 
 				if( stSubPacket.StartsWith("LoginKey") ) {
 					Thread.Sleep(1000);

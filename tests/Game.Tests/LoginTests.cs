@@ -20,6 +20,10 @@ public class LoginTests
 			s.Login("LoginOk");
 			Assert.Equal("144", GameManger.Instance.globalInfo.KEY);
 			Assert.Equal(CurrentScene.SCENE_LOBBY, GameManger.Instance.curScene);
+
+			s.Server.Stop();
+			Assert.True(GameManger.Instance.socket.rt.Join(5000), "still receiving after the server closed");
+			Assert.Equal(-20, GameManger.Instance.socket.nLastError);
 		}
 	}
 
