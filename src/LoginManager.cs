@@ -105,8 +105,8 @@ public class LoginManager : MonoBehaviour {
 	public void BtnClick_ChargeOK()
 	{
 		string stCharge = CashView_Charge.text;
-		// Only an empty charge label sends ChargeRequest; a non-empty amount is just cleared.
-		if (stCharge != string.Empty) 
+		// A chosen amount is sent with ChargeRequest; an empty charge label sends nothing.
+		if (stCharge == string.Empty) 
 		{
 			CashView_Charge.text = string.Empty;
 		}
@@ -115,7 +115,7 @@ public class LoginManager : MonoBehaviour {
 			// The socket is reset before every request sent from this screen, so each request
 			// starts from a reset connection.
 			GameManger.Instance.socket.Reset();
-			GameManger.Instance.SendToServer("ChargeRequest", GameManger.Instance.VERSION_NUM, string.Empty, string.Empty, string.Empty, string.Empty, string.Empty, string.Empty, string.Empty);
+			GameManger.Instance.SendToServer("ChargeRequest", stCharge, GameManger.Instance.VERSION_NUM, string.Empty, string.Empty, string.Empty, string.Empty, string.Empty, string.Empty);
 		}
 	}
 

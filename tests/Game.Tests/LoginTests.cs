@@ -85,7 +85,7 @@ public class LoginTests
 	}
 
 	[Fact]
-	public void CashBoxCopiesAmountsAndChargeOkSendsOnlyFromAnEmptyLabel()
+	public void CashBoxCopiesAmountsAndChargeOkSendsTheChosenAmount()
 	{
 		using (var s = new Session())
 		{
@@ -95,15 +95,14 @@ public class LoginTests
 			Assert.Equal("100000", s.Shown("CashView_Withdraw"));
 
 			s.Do("click LoginManager BtnClick_ChargeOK", "click LoginManager BtnClick_WithdrawOK");
-			Assert.Equal("", s.Shown("CashView_Charge"));
+			Assert.Equal("ChargeRequest|50000|1.0.0||||||||", s.Sent("ChargeRequest"));
 			Assert.Equal("", s.Shown("CashView_Withdraw"));
-			Assert.Null(GameManger.Instance.socket.mSocket);
-			s.Do("click LoginManager BtnClick_ChargeOK");
-			Assert.Equal("ChargeRequest|1.0.0|||||||||", s.Sent("ChargeRequest"));
 
 			s.Do("click LoginManager BtnClick_money MoneyButton0", "click LoginManager BtnClick_ChargeCancel");
 			Assert.Equal("", s.Shown("CashView_Charge"));
 			Assert.False(s.Active("m_CashBox"));
+			s.Do("click LoginManager BtnClick_Menu", "click LoginManager BtnClick_ChargeOK");
+			Assert.True(s.NothingSent("ChargeRequest"));
 		}
 	}
 
