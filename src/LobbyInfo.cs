@@ -101,9 +101,11 @@ public class LobbyInfo
             }
         }
 
+        // A stake below the lowest tier takes the lowest tier.
         if(iLimitIndex < 0 || iLimitIndex > 4)
         {
             Debug.Log("iLimitIndex = " + iLimitIndex + " " + iBaseMoney + " " +  iMineMoney);
+            iLimitIndex = 0;
         }
 
         if(iMineMoney < TABLE_ARRAY_ENTERMONEY[iLimitIndex])

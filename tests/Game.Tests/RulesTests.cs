@@ -66,5 +66,7 @@ public class RulesTests
 		Assert.Equal(0, lobby.CheckMoneyLimit(2999, 100000));
 		Assert.Equal(-1, lobby.CheckMoneyLimit(100000, 499999));
 		Assert.Equal(0, lobby.CheckMoneyLimit(100000, 500000));
+		Assert.Equal(-1, lobby.CheckMoneyLimit(100, 19999));
+		Assert.Equal(0, lobby.CheckMoneyLimit(100, 20000));
 	}
 }
