@@ -16,8 +16,8 @@ public class RoomController : MonoBehaviour
     [HideInInspector]
     public int m_RoomNo;
     
-    // Use this for initialization
-	void Start () {
+    // Use this for initialization. Awake runs at Instantiate, before the list manager fills the row.
+	void Awake () {
         m_RoomNo = -1;
         m_people.GetComponent<UISprite>().alpha = 0.1f;
 	}

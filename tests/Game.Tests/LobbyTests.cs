@@ -112,6 +112,10 @@ public class LobbyTests
 	{
 		using (Session s = Session.InLobby())
 		{
+			s.Do("click RoomRow#5 OnClickEnter");
+			Assert.True(s.Active("m_CreateRoomInst"));
+			s.Do("click m_PopupInst HiddenPopupContainer");
+
 			s.Say("LobbyGameRoom|4|초보방|100000|2|1|0|bob|-|-|-|-");
 			s.Do("click RoomRow#4 OnClickEnter");
 			Assert.Equal("RoomJoin|4|||||||||", s.Sent("RoomJoin"));
