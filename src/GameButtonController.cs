@@ -226,11 +226,9 @@ public class GameButtonController : MonoBehaviour {
         GameManger.Instance.SendToServer("Command", API.IntToStr(API.BADUKI_COMMAND_BETTING), API.IntToStr(API.RACEBUTTON_CHECK), string.Empty, string.Empty, string.Empty, string.Empty, string.Empty, string.Empty);
         clGame.ResetNoAction();
 	}
-	/// <summary>
-	/// Unlike the other bets, this handler and OnBtnQuarter leave the betting buttons visible.
-	/// </summary>
 	public void OnBtnDdadang()
 	{ // 따당
+		HideButton();
 		clGame.INFO_TURN.Player = -1;
         GameManger.Instance.SendToServer("Command", API.IntToStr(API.BADUKI_COMMAND_BETTING), API.IntToStr(API.RACEBUTTON_DDADANG), string.Empty, string.Empty, string.Empty, string.Empty, string.Empty, string.Empty);
         clGame.ResetNoAction();
@@ -250,6 +248,7 @@ public class GameButtonController : MonoBehaviour {
 	}
 	public void OnBtnQuarter()
 	{ // 쿼터
+		HideButton();
 		clGame.INFO_TURN.Player = -1;
         GameManger.Instance.SendToServer("Command", API.IntToStr(API.BADUKI_COMMAND_BETTING), API.IntToStr(API.RACEBUTTON_QUARTER), string.Empty, string.Empty, string.Empty, string.Empty, string.Empty, string.Empty);
         clGame.ResetNoAction();

@@ -80,6 +80,7 @@ public class TableTests
 				s.Say("BadukiBetting|alice|OOOOOO|3000|1000|5000|1000");
 				s.Do("click m_ButtonCtrl " + button);
 				Assert.Equal($"Command|2|{code}||||||||", s.Sent("Command"));
+				Assert.False(s.Active("BettingButtons"), button);
 			}
 
 			s.Say("BadukiBettingInfo|bob|4|7000|2000|1500|500", "BadukiTotalMoney|8000", "BadukiBoss|bob|2000|0|0");
