@@ -758,6 +758,8 @@ public class WaitingManager : MonoBehaviour {
 			GameManger.Instance.lobbyInfo.ROOM[i].MaxUser 				= API.MAX_ROOM_PLAYER;
 
 			if (nCount >= API.MAX_ROOM_PLAYER)
+				GameManger.Instance.lobbyInfo.ROOM[i].State 			= enRoomState.rsCannotJoin;
+			else
 				GameManger.Instance.lobbyInfo.ROOM[i].State 			= enRoomState.rsCanJoin;
 			
 			GameManger.Instance.lobbyInfo.ROOM[i].Enable				= true;
