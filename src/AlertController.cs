@@ -21,7 +21,6 @@ public class AlertController : MonoBehaviour
     /// </summary>
     public void DisplayMessageBox(bool viewFlag, string txt_msg = "")
     {
-        gameObject.SetActive(true);
         bool viewFlag2 = viewFlag;
 
         // 메세지 내용이 없으면 보여주지 않는다.
@@ -34,6 +33,7 @@ public class AlertController : MonoBehaviour
             return;
         }
         m_diplay_status = viewFlag2;
+        gameObject.SetActive(true);
 
         // Listed widgets stay hidden while the width animates and are restored by
         // PlayEnd_MessageBoxTween.

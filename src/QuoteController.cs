@@ -20,7 +20,6 @@ public class QuoteController : MonoBehaviour
 
     public void DisplayMessageBox(bool viewFlag, string txt_msg = "")
     {
-        gameObject.SetActive(true);
         bool viewFlag2 = viewFlag;
 
         // 메세지 내용이 없으면 보여주지 않는다.
@@ -32,6 +31,7 @@ public class QuoteController : MonoBehaviour
             return;
         }
         m_diplay_status = viewFlag2;
+        gameObject.SetActive(true);
 
         for (int idx = 0; idx < m_hiddenWidgets.Length; ++idx)
         {
