@@ -1007,12 +1007,11 @@ public void BadukiNewGame(string stFullCommand)
 
     int i;
 
-    // Starts at seat 1 and compares against every other enabled seat, including the same seat when
-    // it is already enabled. Each clash moves the avatar on by 8 modulo AVATAR_CNT, but it is not
-    // checked again against seats already passed.
-    for(i = 1; i < API.MAX_ROOM_PLAYER; ++i)
+    // Compares against every other enabled seat. Each clash moves the avatar on by 8 modulo
+    // AVATAR_CNT, but it is not checked again against seats already passed.
+    for(i = 0; i < API.MAX_ROOM_PLAYER; ++i)
     {
-      if(clGame.PLAYER[i].Enable && clGame.PLAYER[i].Avatar == clGame.PLAYER[nPlayerIndex].Avatar)
+      if(i != nPlayerIndex && clGame.PLAYER[i].Enable && clGame.PLAYER[i].Avatar == clGame.PLAYER[nPlayerIndex].Avatar)
       {
         clGame.PLAYER[nPlayerIndex].Avatar = (clGame.PLAYER[nPlayerIndex].Avatar + 7 ) % API.AVATAR_CNT + 1;
       }
