@@ -772,7 +772,7 @@ public class WaitingManager : MonoBehaviour {
 			GameManger.Instance.lobbyInfo.MINE.Nick     			= API.SplitString(stFullCommand, 3);
 			GameManger.Instance.globalInfo.APPLICATION_NICKNAME		= GameManger.Instance.lobbyInfo.MINE.Nick;
 			
-			GameManger.Instance.globalInfo.APPLICATION_MYINFO_savemoney  = System.Convert.ToInt32(API.SplitString(stFullCommand, 4));
+			GameManger.Instance.globalInfo.APPLICATION_MYINFO_savemoney  = System.Convert.ToInt64(API.SplitString(stFullCommand, 4));
 			
 			GameManger.Instance.lobbyInfo.MINE.Money    			= System.Convert.ToInt64(API.SplitString(stFullCommand, 5));
 			GameManger.Instance.lobbyInfo.MINE.Sex     				= System.Convert.ToInt32(API.SplitString(stFullCommand, 6));
@@ -901,13 +901,14 @@ public class WaitingManager : MonoBehaviour {
 		int nWinRound = System.Convert.ToInt32(API.SplitString(stFullCommand, 4));
 		
 		if (strID == GameManger.Instance.globalInfo.ID){
+			// Only the reply for this player's own ID updates the stored record and rate; a reply
+			// for any other ID still falls through to SetMyRateInfo below. Zero rounds is raised
+			// to one after the record is built, so the rate divides by a nonzero value and shows
+			// 0.00%.
+			GameManger.Instance.globalInfo.APPLICATION_m_strJonJok = string.Format("{0:D}승{1}패", nWinRound, nTotalRound-nWinRound);
 			if (nTotalRound == 0) 
 				nTotalRound++;
 			
-			// Only the reply for this player's own ID updates the stored record and rate; a reply
-			// for any other ID still falls through to SetMyRateInfo below. Zero rounds is raised
-			// to one so the rate divides by a nonzero value and shows 0.00%.
-			GameManger.Instance.globalInfo.APPLICATION_m_strJonJok = string.Format("{0:D}승{1}패", nWinRound, nTotalRound-nWinRound);
 			// The win count is multiplied by 100 as an int, and the division is then done in
 			// double, so 3 wins out of 7 gives 300 / 7.0 = 42.857, shown as "42.86%". The record
 			// line above would read "3승4패".
