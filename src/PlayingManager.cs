@@ -141,7 +141,7 @@ public class PlayingManager : MonoBehaviour
   	for(int i = 0; i < 1; ++i)
   	{
   		m_Players[i].timeCntSprite.spriteName = "batting_05";
-  	  ((Component)m_Players[i].timeCntSprite).gameObject.SetActive(false);
+  	  m_Players[i].timeCntSprite.gameObject.SetActive(false);
   	}
   	for(int i = 0; i < API.MAX_ROOM_PLAYER; ++i)
   	{
@@ -263,7 +263,7 @@ public class PlayingManager : MonoBehaviour
     button_hold_chek = false;
     m_ButtonCtrl.btn_on = 0;
     m_ButtonCtrl.SlideControl.value = 0;
-    m_ButtonCtrl.Slide_Betmoney.text = ((long)(clGame.INFO_TURN_SETTING.BaseMoney)).ToString();
+    m_ButtonCtrl.Slide_Betmoney.text = clGame.INFO_TURN_SETTING.BaseMoney.ToString();
     m_ButtonCtrl.SlideControl_ON(0);
     m_ButtonCtrl.ChangeButtons.SetActive(false);
     m_ButtonCtrl.btn_boss = 0;
@@ -358,7 +358,7 @@ public class PlayingManager : MonoBehaviour
   	}
   	for(int i = 0; i < 1; ++i)
   	{
-  	  ((Component)m_Players[i].timeCntSprite).gameObject.SetActive(false);
+  	  m_Players[i].timeCntSprite.gameObject.SetActive(false);
   	}
   	clGame.m_bKeepShadow = false;
   	for(int i = 0; i < 4; i++)
@@ -467,7 +467,7 @@ public class PlayingManager : MonoBehaviour
 
     m_Players[nPlayerIndex].bettingMoney_all.SetActive(true);
     m_Players[nPlayerIndex].bet_money.text = clGame.INFO_BETTING[nPlayerIndex].BettingMoney.ToString();
-    ((Behaviour)((Component)m_Players[nPlayerIndex].bet_box).GetComponent<TweenColor>()).enabled = true;
+    m_Players[nPlayerIndex].bet_box.GetComponent<TweenColor>().enabled = true;
 
   	int assor = clGame.INFO_BETTING[nPlayerIndex].BettingAssortment;
     // Half, ddadang and quarter raises are counted per round. BadukiBettingStart sets the count
@@ -521,13 +521,13 @@ public class PlayingManager : MonoBehaviour
       m_warningText.text = "Warning" + pot_num.ToString();
       m_WarningBox.SetActive(true);
       m_WarningBox.GetComponent<UIWidget>().alpha = 1.0f;
-			((Behaviour)m_WarningBox.GetComponent<TweenAlpha>()).enabled = true;
+			m_WarningBox.GetComponent<TweenAlpha>().enabled = true;
       m_WarningBox.audio.Play();
     }
 
     m_Players[nPlayerIndex].bet_box.color = Color.red;
     m_Players[nPlayerIndex].bettingMoney_all.SetActive(true);
-    m_Players[nPlayerIndex].bet_money.text = API.SplitString(stFullCommand, 3, '|').ToString();
+    m_Players[nPlayerIndex].bet_money.text = API.SplitString(stFullCommand, 3, '|');
     clGame.INFO_RACE.Boss             = nPlayerIndex;
     m_StateCtrl.RenderBoss(nPlayerIndex);
   }
@@ -643,7 +643,7 @@ public class PlayingManager : MonoBehaviour
     m_Players[nPlayerIndex].emoticonSprite.SetActive(true);
 
      m_Players[nPlayerIndex].emoticonSprite.GetComponent<UISprite>().alpha = 1.0f;
-    ((Behaviour)m_Players[nPlayerIndex].emoticonSprite.GetComponent<TweenAlpha>()).enabled = true;
+    m_Players[nPlayerIndex].emoticonSprite.GetComponent<TweenAlpha>().enabled = true;
 
     if(stMessage != String.Empty)
     {
@@ -854,7 +854,7 @@ public class PlayingManager : MonoBehaviour
         }
       }
     }
-    ((Behaviour)((Component)m_Players[nPlayerIndex].moneyLabel_plus).GetComponent<TweenAlpha>()).enabled = true;
+    m_Players[nPlayerIndex].moneyLabel_plus.GetComponent<TweenAlpha>().enabled = true;
     // Money is stored even when money_type is not 1; in that case no change text is set.
     clGame.PLAYER[nPlayerIndex].Money = money1;
     m_StateCtrl.RenderUserMoney(nPlayerIndex);

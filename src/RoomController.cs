@@ -72,7 +72,7 @@ public class RoomController : MonoBehaviour
                     spriteCount.alpha = 0.2f;
                 }
 
-                if (i < (int)roomInfo.User)
+                if (i < roomInfo.User)
                 {
                     // The man or woman icon alternates by room number plus seat and is not taken
                     // from the players' data.
@@ -93,7 +93,7 @@ public class RoomController : MonoBehaviour
             }
 
             // Any state other than rsCanJoin is shown as FULL.
-            if ((int)roomInfo.State == (int)enRoomState.rsCanJoin)
+            if (roomInfo.State == enRoomState.rsCanJoin)
             {
                 m_ButtonName.text = "ENTER";
             }
