@@ -21,18 +21,16 @@ public class AlertController : MonoBehaviour
     /// </summary>
     public void DisplayMessageBox(bool viewFlag, string txt_msg = "")
     {
-        bool viewFlag2 = viewFlag;
-
         // 메세지 내용이 없으면 보여주지 않는다.
         if (txt_msg.Length == 0)
-            viewFlag2 = false;
+            viewFlag = false;
 
         // A repeated request for the current state returns without restarting the tween or
         // changing the text.
-        if (m_diplay_status == viewFlag2) {
+        if (m_diplay_status == viewFlag) {
             return;
         }
-        m_diplay_status = viewFlag2;
+        m_diplay_status = viewFlag;
         gameObject.SetActive(true);
 
         // Listed widgets stay hidden while the width animates and are restored by
@@ -45,7 +43,7 @@ public class AlertController : MonoBehaviour
 
         m_label.text = txt_msg;
 
-        m_tweenInst.Play(viewFlag2);
+        m_tweenInst.Play(viewFlag);
     }
 
     /// <summary>

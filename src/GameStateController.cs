@@ -533,14 +533,12 @@ public class GameStateController : MonoBehaviour {
         {
             string imgNum = "batting_0";
 
-            int sec2 = sec;
-            
             // The sprite is reset only when the seat or the whole second changes, not on every
             // frame.
             if (PlayingManager.Instance.nPrevNo != itWhich ||
                 PlayingManager.Instance.nPrevSec != sec)
             {
-                CurPlayer.timeCntSprite.spriteName = imgNum + API.IntToStr( sec2 );
+                CurPlayer.timeCntSprite.spriteName = imgNum + API.IntToStr( sec );
                 CurPlayer.timeCntSprite.gameObject.SetActive( true );
 
                 PlayingManager.Instance.nPrevNo = itWhich;

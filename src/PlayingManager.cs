@@ -441,8 +441,6 @@ public class PlayingManager : MonoBehaviour
       int nPlayerIndex;
       long money1 = 0;
       long money2 = 0;
-  	// Caption table indexed by betting assortment. It is not read anywhere in this method.
-  	System.String[] RACE_CAPTION = {"풀", "삥", "체크", "콜", "하프", "다이", "따당", "쿼터"};
     nPlayerIndex = GetPlayerIndex(API.SplitString(stFullCommand, 2, '|'));
     if(nPlayerIndex < 0)
     {
@@ -562,15 +560,14 @@ public class PlayingManager : MonoBehaviour
     clGame.PLAYER[0].CardGrade         = System.Convert.ToInt64(API.SplitString(stFullCommand, 4, '|'));
 
     int nPlayerIndex;
-    String temp, stID, stCardNum;
+    String stID, stCardNum;
     for (int i = 0; i < 5; i++)
     {
     	// Block i starts at 5 + i * 7, so block 1 starts at 12. An empty ID ends nothing by
     	// itself; that block is just skipped.
-    	temp = API.SplitString(stFullCommand, 5 + (i * 7), '|');
-  	  if(temp != System.String.Empty)
+    	stID = API.SplitString(stFullCommand, 5 + (i * 7), '|');
+  	  if(stID != System.String.Empty)
       {
-  	  stID = API.SplitString(stFullCommand, 5 + (i * 7), '|');
     	stCardNum = API.SplitString(stFullCommand, 6 + (i * 7), '|');
       nPlayerIndex = GetPlayerIndex(stID);
       if(nPlayerIndex < 0)

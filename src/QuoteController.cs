@@ -20,17 +20,15 @@ public class QuoteController : MonoBehaviour
 
     public void DisplayMessageBox(bool viewFlag, string txt_msg = "")
     {
-        bool viewFlag2 = viewFlag;
-
         // 메세지 내용이 없으면 보여주지 않는다.
         if (txt_msg.Length == 0)
-            viewFlag2 = false;
+            viewFlag = false;
 
         // The same state requested again leaves the text and the tween as they are.
-        if (m_diplay_status == viewFlag2) {
+        if (m_diplay_status == viewFlag) {
             return;
         }
-        m_diplay_status = viewFlag2;
+        m_diplay_status = viewFlag;
         gameObject.SetActive(true);
 
         for (int idx = 0; idx < m_hiddenWidgets.Length; ++idx)
@@ -41,7 +39,7 @@ public class QuoteController : MonoBehaviour
 
         m_label.text = txt_msg;
 
-        m_tweenInst.Play(viewFlag2);
+        m_tweenInst.Play(viewFlag);
     }
     
     /// <summary>

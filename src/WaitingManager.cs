@@ -362,7 +362,6 @@ public class WaitingManager : MonoBehaviour {
 	public void On_Btn_GumgoInput()
 	{
 		long nInGumgoMoney = 0;
-		string uaPass = string.Empty;
 		
 		nInGumgoMoney = System.Convert.ToInt32(m_lblGumgoInputMoney.text);
 		if (nInGumgoMoney <= 0 || nInGumgoMoney > GameManger.Instance.lobbyInfo.MINE.Money){
@@ -382,7 +381,6 @@ public class WaitingManager : MonoBehaviour {
 	public void On_Btn_GumgoOutput()
 	{
 		long nOutGumgoMoney 	= 0;
-		string uaPass 			= string.Empty;
 		
 		nOutGumgoMoney = System.Convert.ToInt32(m_lblGumgoOutputMoney.text);
 		if (nOutGumgoMoney <= 0 || nOutGumgoMoney > GameManger.Instance.globalInfo.APPLICATION_MYINFO_savemoney){
@@ -732,7 +730,7 @@ public class WaitingManager : MonoBehaviour {
 			GameManger.Instance.lobbyInfo.ROOM[i].SeedMoney	  			= System.Convert.ToInt64(API.SplitString(stFullCommand, 4));
 			GameManger.Instance.lobbyInfo.ROOM[i].Rule        			= System.Convert.ToInt32(API.SplitString(stFullCommand, 5));
 			GameManger.Instance.lobbyInfo.ROOM[i].Grade       			= System.Convert.ToInt32(API.SplitString(stFullCommand, 6));
-			GameManger.Instance.lobbyInfo.ROOM[i].bPasswd     			= (System.Convert.ToInt32(API.SplitString(stFullCommand, 7))==0)?false:true;;
+			GameManger.Instance.lobbyInfo.ROOM[i].bPasswd     			= (System.Convert.ToInt32(API.SplitString(stFullCommand, 7))==0)?false:true;
 
 			GameManger.Instance.lobbyInfo.ROOM[i].User					= 0;
 			
@@ -884,7 +882,6 @@ public class WaitingManager : MonoBehaviour {
 			string strTitle   = API.SplitString(stFullCommand, 3);
 			GameManger.Instance.globalInfo.APPLICATION_ROOMNO = nRoomNo;
 		
-			int nGrade = GameManger.Instance.globalInfo.APPLICATION_GAMETYPE;
 			GameManger.Instance.globalInfo.APPLICATION_m_strRoomTitle = strTitle;
 
 
