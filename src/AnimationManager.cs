@@ -181,7 +181,7 @@ public class AnimationManager : MonoBehaviour {
     public void PlayEnd_CardAnimation()
     {
         // Fill Card material texture
-		PlayingManager.Instance.m_StateCtrl.RenderUserCard( m_CurrAnimatedIdx / 4, m_CurrAnimatedIdx % 4);
+		PlayingManager.Instance.m_StateCtrl.RenderUserCard( m_CurrAnimatedIdx / API.MAX_PLAYER_CARD, m_CurrAnimatedIdx % API.MAX_PLAYER_CARD);
         m_Card[m_CurrAnimatedIdx].SetActive(m_CardAnimDirection);
 		// Only the local player's big cards have UICardButton state to reset.
 		if(m_CurrAnimatedIdx < API.MAX_PLAYER_CARD)

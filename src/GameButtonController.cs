@@ -132,7 +132,7 @@ public class GameButtonController : MonoBehaviour {
         bool bHaveSelectedChip = false;
         // The result of this scan is not used below. Only the Changed flag and the seat-0 turn
         // check gate the buttons.
-        for (int itCard = 0; itCard < 4; itCard++)
+        for (int itCard = 0; itCard < API.MAX_PLAYER_CARD; itCard++)
         {
             if (clGame.PLAYER[0].Card[itCard].Select == true)
             {

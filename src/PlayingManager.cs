@@ -111,10 +111,10 @@ public class PlayingManager : MonoBehaviour
   		m_Players[i].turnSprite.SetActive(false);
   		for(int j = 0; j < API.MAX_PLAYER_CARD; j++)
   		{
-				// Card objects are stored four per seat, so seat i, card j lives at i * 4 + j.
-				// This assumes API.MAX_PLAYER_CARD is no more than 4.
-				AnimationManager.Instance.m_Card[i * 4 + j].GetComponent<UISprite>().spriteName = "baduki_card_52";
-  			AnimationManager.Instance.m_Card[i * 4 + j].SetActive(false);
+				// Card objects are stored MAX_PLAYER_CARD per seat, so seat i, card j lives at
+				// i * MAX_PLAYER_CARD + j.
+				AnimationManager.Instance.m_Card[i * API.MAX_PLAYER_CARD + j].GetComponent<UISprite>().spriteName = "baduki_card_52";
+  			AnimationManager.Instance.m_Card[i * API.MAX_PLAYER_CARD + j].SetActive(false);
   		}
   		m_Players[i].autoSprite.SetActive(false);
   		m_Players[i].fiverSprite.text = System.String.Empty;
@@ -476,8 +476,7 @@ public class PlayingManager : MonoBehaviour
     {
       clGame.BOARD_INFO.nTotalRace++;
     }
-    	// Compares the raw value 4 directly rather than a named API constant.
-    	if(assor == 4)
+    	if(assor == API.RACEBUTTON_HALF)
     	{
     		clGame.m_bDieShow = true;
     	}
@@ -588,7 +587,7 @@ public class PlayingManager : MonoBehaviour
 
       // Card list stops at the first empty field. Values outside 0 to NUMBER_OF_CARD - 1 are
       // skipped, and that card keeps its old index.
-      for(int j = 0; j < 4; j++)
+      for(int j = 0; j < API.MAX_PLAYER_CARD; j++)
       {
         stTempCardNum = API.SplitString(stFullCommand, 8 + (i * 7) + j, '|');
         if(stTempCardNum == System.String.Empty)

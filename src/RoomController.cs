@@ -56,8 +56,8 @@ public class RoomController : MonoBehaviour
             else
                 m_RoomType.text = string.Empty;
 
-            // Assumes m_Member has at least 8 seat icons.
-            for (int i = 0; i < 8; i++)
+            // Assumes m_Member has an icon for each of the MAX_ROOM_PLAYER seats.
+            for (int i = 0; i < API.MAX_ROOM_PLAYER; i++)
             {
                 UISprite spriteMember = m_Member[i].GetComponent<UISprite>();
                 UISprite spriteNumber = m_number.GetComponent<UISprite>();
@@ -108,7 +108,7 @@ public class RoomController : MonoBehaviour
             m_EnterMoney.text = string.Empty;
             m_RoomType.text = string.Empty;
 
-            for (int i = 0; i < 8; i++)
+            for (int i = 0; i < API.MAX_ROOM_PLAYER; i++)
             {
                 m_Member[i].SetActive(false);
             }
