@@ -129,14 +129,14 @@ public class GameButtonController : MonoBehaviour {
 
     private void DetermineEnableChangeBtn()
     {
-        bool bHaveSelectedChip = false;
+        bool bHaveSelectedCard = false;
         // The result of this scan is not used below. Only the Changed flag and the seat-0 turn
         // check gate the buttons.
         for (int itCard = 0; itCard < API.MAX_PLAYER_CARD; itCard++)
         {
             if (clGame.PLAYER[0].Card[itCard].Select == true)
             {
-                bHaveSelectedChip = true;
+                bHaveSelectedCard = true;
                 break;
             }
         }

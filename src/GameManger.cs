@@ -75,8 +75,8 @@ public class GameManger : MonoBehaviour {
 			if(socket.mSocket.Connected == true)
 			{
 				nReturn = -103;
-				string stScout = string.Format("{0}|{1}|{2}|{3}|{4}|{5}|{6}|{7}|{8}||", cmd, s1, s2, s3, s4, s5, s6, s7, s8);
-				nReturn = socket.Send(stScout);
+				string stFullCommand = string.Format("{0}|{1}|{2}|{3}|{4}|{5}|{6}|{7}|{8}||", cmd, s1, s2, s3, s4, s5, s6, s7, s8);
+				nReturn = socket.Send(stFullCommand);
 			}
 			else
 			{

@@ -475,10 +475,10 @@ public class GameStateController : MonoBehaviour {
 
     private void RenderTimeCount()
     {
-        int lastSecond = API.BADUKI_TURN_OVER_TIME;
+        int turnOverTime = API.BADUKI_TURN_OVER_TIME;
         // TurnStartTime and the limit share the tick unit; the /1000 below treats
         // BADUKI_TURN_OVER_TIME as milliseconds.
-        long finishTime = GameManger.Instance.badukiInfo.INFO_TURN.TurnStartTime + lastSecond;
+        long finishTime = GameManger.Instance.badukiInfo.INFO_TURN.TurnStartTime + turnOverTime;
         long currentTime = API.SpeedGetTickCount();
 
         for (int itPlayer = 0; itPlayer < API.MAX_ROOM_PLAYER; ++itPlayer)
@@ -529,7 +529,7 @@ public class GameStateController : MonoBehaviour {
         // The +1 rounds the remainder up: 4300 ms left shows 5, and 1 ms left still shows 1.
         int sec = System.Convert.ToInt32( ( finishTime - currentTime ) / 1000 + 1 );
 
-        if (sec > 0 && sec <= lastSecond / 1000)
+        if (sec > 0 && sec <= turnOverTime / 1000)
         {
             string imgNum = "batting_0";
 

@@ -614,16 +614,16 @@ public class WaitingManager : MonoBehaviour {
 
 	public void BtnClick_ChargeOK()
 	{
-		string nGumgoMoney = CashView_Charge.text;
+		string stCharge = CashView_Charge.text;
 
 		// An empty amount does nothing and leaves the cash box open. Otherwise the chosen button
 		// text is sent as is and the box is closed.
-		if (nGumgoMoney == "") {
+		if (stCharge == "") {
 		
 		CashView_Charge.text = "";
 		return;
 		}
-		GameManger.Instance.SendToServer("ChargeRequest", nGumgoMoney, string.Empty, string.Empty, string.Empty, string.Empty, string.Empty, string.Empty, string.Empty);
+		GameManger.Instance.SendToServer("ChargeRequest", stCharge, string.Empty, string.Empty, string.Empty, string.Empty, string.Empty, string.Empty, string.Empty);
 
 
 		CashView_Charge.text = "";
@@ -689,10 +689,10 @@ public class WaitingManager : MonoBehaviour {
 	}
 	public void ChargeRequestOK(string stFullCommand)
 	{
-		string nGumgoMoney 	= API.SplitString(stFullCommand, 2);
+		string strMoney 	= API.SplitString(stFullCommand, 2);
 		string stUserName 	= API.SplitString(stFullCommand, 3);
 		string stUserAddr 	= API.SplitString(stFullCommand, 4);
-		InputMoneySuccess(nGumgoMoney, stUserName, stUserAddr);
+		InputMoneySuccess(strMoney, stUserName, stUserAddr);
 	}
 	public void GameLetter(string stFullCommand)
 	{
@@ -775,7 +775,7 @@ public class WaitingManager : MonoBehaviour {
 			GameManger.Instance.lobbyInfo.MINE.Money    			= System.Convert.ToInt64(API.SplitString(stFullCommand, 5));
 			GameManger.Instance.lobbyInfo.MINE.Sex     				= System.Convert.ToInt32(API.SplitString(stFullCommand, 6));
 			// The avatar number is folded into 1..AVATAR_CNT for non-negative input. With
-			// AVATAR_CNT at 10, a value of 23 gives 4. SetMyInfo builds the sprite name "avatar"+n
+			// AVATAR_CNT at 12, a value of 23 gives 12. SetMyInfo builds the sprite name "avatar"+n
 			// from it.
 			GameManger.Instance.lobbyInfo.MINE.Avatar   			= System.Convert.ToInt32(API.SplitString(stFullCommand, 7))%API.AVATAR_CNT + 1;
 			
