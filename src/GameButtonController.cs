@@ -94,27 +94,27 @@ public class GameButtonController : MonoBehaviour {
             stButton = string.Empty;
 
 		BettingButtons.SetActive(true);
-		bool btDone;
+		bool btEnable;
         int i;
         for (i = 0; i < API.MAX_RACE_BUTTON; i++)
         {
             if (i >= stButton.Length)
             {
-                btDone = false;
+                btEnable = false;
             }
             else if (i > 5)
             {
-                btDone = false;
+                btEnable = false;
             }
             else
             {
                 if (stButton[i] == 'O')
-                    btDone = true;
+                    btEnable = true;
                 else
-                    btDone = false;
+                    btEnable = false;
             }
-            buttonBettings[i].enabled = btDone;
-            if (btDone)
+            buttonBettings[i].enabled = btEnable;
+            if (btEnable)
             {
                 buttonBettings[i].SetState(UIButtonColor.State.Normal, true);
                 // The slider appears as soon as any button is enabled.

@@ -809,7 +809,7 @@ public class PlayingManager : MonoBehaviour
       return;
     }
 
-    long money1      = System.Convert.ToInt64(API.SplitString(stFullCommand, 3, '|'));    // 돈
+    long new_money      = System.Convert.ToInt64(API.SplitString(stFullCommand, 3, '|'));    // 돈
     long money_type  = System.Convert.ToInt64(API.SplitString(stFullCommand, 4, '|'));    // 증감 type
     long change_money = 0;
     long BaseMoney    = clGame.INFO_BETTING[nPlayerIndex].BettingMoney;
@@ -819,9 +819,9 @@ public class PlayingManager : MonoBehaviour
     m_Players[nPlayerIndex].moneyLabel_plus.alpha = 1.0f;
     if(money_type == 1)
     {
-      if(money1 > clGame.PLAYER[nPlayerIndex].Money )    // 돈 오를때
+      if(new_money > clGame.PLAYER[nPlayerIndex].Money )    // 돈 오를때
       {
-        change_money = money1 - clGame.PLAYER[nPlayerIndex].Money;
+        change_money = new_money - clGame.PLAYER[nPlayerIndex].Money;
         m_Players[nPlayerIndex].moneyLabel_plus.color = Color.green;
         // Shows a multiple once the gain is at least twice the bet. For example, a gain of 1500 on
         // a 500 bet shows "+1500x3".
@@ -834,11 +834,11 @@ public class PlayingManager : MonoBehaviour
           m_Players[nPlayerIndex].moneyLabel_plus.text = "+" + change_money.ToString();
         }
       }
-      else if(money1 != clGame.PLAYER[nPlayerIndex].Money)                               // 돈 감소할때
+      else if(new_money != clGame.PLAYER[nPlayerIndex].Money)                               // 돈 감소할때
       {
         // change_money is negative in this branch, so the quotient is never 2 or more and only the
         // bet amount is shown.
-        change_money = money1 - clGame.PLAYER[nPlayerIndex].Money;
+        change_money = new_money - clGame.PLAYER[nPlayerIndex].Money;
         m_Players[nPlayerIndex].moneyLabel_plus.color = Color.red;
         if(BaseMoney != 0 && (int)(change_money / BaseMoney) >= 2)
         {
@@ -852,7 +852,7 @@ public class PlayingManager : MonoBehaviour
     }
     m_Players[nPlayerIndex].moneyLabel_plus.GetComponent<TweenAlpha>().enabled = true;
     // Money is stored even when money_type is not 1; in that case no change text is set.
-    clGame.PLAYER[nPlayerIndex].Money = money1;
+    clGame.PLAYER[nPlayerIndex].Money = new_money;
     m_StateCtrl.RenderUserMoney(nPlayerIndex);
   }
 
@@ -1065,7 +1065,7 @@ public void BadukiNewGame(string stFullCommand)
     }
     int nCardIndex = System.Convert.ToInt32(API.SplitString(stFullCommand, 3, '|'));
     int nCard      = System.Convert.ToInt32(API.SplitString(stFullCommand, 4, '|'));
-    int itCurrMoney, itMoney, fiver;
+    int itCurrMoney, itAuto, fiver;
     
     int bettingmoneycheck = System.Convert.ToInt32(API.SplitString(stFullCommand, 7, '|'));
 
@@ -1076,8 +1076,8 @@ public void BadukiNewGame(string stFullCommand)
       m_Players[nPlayerIndex].bet_money.text = API.SplitString(stFullCommand, 8, '|');
     }
 
-    itMoney = System.Convert.ToInt32(API.SplitString(stFullCommand, 6, '|'));
-  	if(itMoney == 1)
+    itAuto = System.Convert.ToInt32(API.SplitString(stFullCommand, 6, '|'));
+  	if(itAuto == 1)
   	{
     	m_Players[nPlayerIndex].autoSprite.SetActive(true);
   	}
